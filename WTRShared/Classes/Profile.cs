@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+
+namespace WTRShared.Classes
+{
+	public class Profile
+	{
+		public static Profile Instance { get; } = new Profile();
+		public ExtendedSettings ExtendedSettings { get; set; }
+		public List<SearchConfiguration> SearchConfigurations { get; set; }
+	}
+
+	[Serializable]
+	public class ExtendedSettings
+	{
+		// false: case is ignored
+		public bool MatchCase { get; set; }
+	}
+
+	[Serializable]
+	public class SearchConfiguration
+	{
+		public string SearchText { get; set; }
+		public string ReplaceText { get; set; }
+	}
+}
