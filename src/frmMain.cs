@@ -95,6 +95,10 @@ namespace WTRProcessor
 				// indicate the task has finished
 				this._ipcData.Finished = true;
 			}
+			catch (Exception ee)
+			{
+				ErrorLog.Instance.Add(new ErrorLogItem(ee));
+			}
 			finally
 			{
 				// The close timer is armed in finally, so the process shuts itself down about 2

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
@@ -16,7 +17,7 @@ public class ProcessorTests
 	{
 		Profile.Instance.ExtendedSettings = new ExtendedSettings();
 		Profile.Instance.SearchConfigurations = new List<SearchConfiguration> { new SearchConfiguration { SearchText = "hello", ReplaceText = "$1" } };
-		File.AppendAllText(Log, "");
+		File.Delete(Log);
 	}
 
 	static List<FileInfo> Files() => new List<string> { "Hello", "hi", "hello", "hello" }.ConvertAll(text =>
@@ -63,13 +64,21 @@ public class ProcessorTests
 	{
 		List<FileInfo> files = Files();
 		files[1].Path = Path.GetTempPath();
-		long logLength = File.ReadAllText(Log).Length;
 		new Processor(false, true).ReplaceInDocuments(files);
-		Assert.True(File.ReadAllText(Log).Length > logLength);
+		Assert.True(File.Exists(Log));
 		Assert.Equal("Replaced Failed Replaced Waiting", Statuses(files));
 		Processor processor = new Processor(false, false);
 		processor.OnAfterFileProcessed = (s, e) => processor.Cancel = true;
 		processor.ReplaceInDocuments(files);
 		Assert.Equal("NotFound Failed Replaced Waiting", Statuses(files));
+	}
+
+	[Fact]
+	public void ProcessorStartedAloneLogsAndExits()
+	{
+		Process process = Process.Start(typeof(frmMain).Assembly.Location);
+		process.WaitForExit();
+		Assert.Equal(0, process.ExitCode);
+		Assert.True(File.Exists(Log));
 	}
 }

@@ -17,11 +17,7 @@ namespace WTRShared.Classes
 		public FileStatus Status
 		{
 			get => this._status;
-			set
-			{
-				this._status = value;
-				this.OnNewStatus?.Invoke(this, EventArgs.Empty);
-			}
+			set { this._status = value; this.OnNewStatus?.Invoke(this, EventArgs.Empty); }
 		}
 	}
 

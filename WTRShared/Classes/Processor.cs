@@ -18,7 +18,6 @@ namespace WTRShared.Classes
 			this._demo = demo;
 		}
 
-		// a demo copy stops after 3 files
 		public void ReplaceInDocuments(List<FileInfo> fileInfos)
 		{
 			for (int i = 0; i < fileInfos.Count && !this.Cancel && !(this._demo && i == 3); i++)
@@ -38,7 +37,7 @@ namespace WTRShared.Classes
 				string text = File.ReadAllText(path);
 				bool found = false;
 				RegexOptions options = Profile.Instance.ExtendedSettings.MatchCase ? RegexOptions.None : RegexOptions.IgnoreCase;
-				// the evaluator keeps the replace text literal
+				// an evaluator keeps $ literal
 				foreach (SearchConfiguration configuration in Profile.Instance.SearchConfigurations)
 					if (!string.IsNullOrEmpty(configuration.SearchText))
 						text = Regex.Replace(text, Regex.Escape(configuration.SearchText), m => { found = true; return configuration.ReplaceText; }, options);

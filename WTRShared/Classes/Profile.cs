@@ -13,7 +13,6 @@ namespace WTRShared.Classes
 	[Serializable]
 	public class ExtendedSettings
 	{
-		// false: case is ignored
 		public bool MatchCase { get; set; }
 	}
 

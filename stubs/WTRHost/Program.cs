@@ -1,4 +1,4 @@
-// A stand-in for the main application, an unlicensed copy: it serves one demo job and starts WTRProcessor.
+// A stand-in for the main application (an unlicensed copy).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
