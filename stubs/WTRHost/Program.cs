@@ -24,7 +24,8 @@ static class Program
 		RemotingServices.Marshal(list, "IPCFileInfoList");
 		RemotingServices.Marshal(new IPCProfile { ExtendedSettings = new ExtendedSettings(), SearchConfigurations = new List<SearchConfiguration> { new SearchConfiguration { SearchText = args[1], ReplaceText = args[2] } } }, "IPCProfile");
 		Console.CancelKeyPress += (s, e) => e.Cancel = data.Cancel = true;
-		Process processor = Process.Start(AppDomain.CurrentDomain.BaseDirectory + "WTRProcessor.exe");
+		// so Ctrl+C reaches this host alone
+		Process processor = Process.Start("setsid", "xvfb-run -a mono \"" + AppDomain.CurrentDomain.BaseDirectory + "WTRProcessor.exe\"");
 		string shown = null;
 		while (!processor.WaitForExit(20))
 		{
