@@ -23,24 +23,20 @@ namespace WTRProcessor
 
 			try
 			{
-				try
-				{
-					// create the ipc channel
-					this._channel = new IpcClientChannel();
+				// create the ipc channel
+				this._channel = new IpcClientChannel();
 
-					// register the ipc channel for use
-					ChannelServices.RegisterChannel(this._channel, false);
+				// register the ipc channel for use
+				ChannelServices.RegisterChannel(this._channel, false);
 
-					// instanciate a reference to the remote ipcdata object
-					this._ipcData = (IPCData)System.Activator.GetObject(typeof(IPCData), "ipc://WTRChannel/IPCData");
+				// instanciate a reference to the remote ipcdata object
+				this._ipcData = (IPCData)System.Activator.GetObject(typeof(IPCData), "ipc://WTRChannel/IPCData");
 
-					// instanciate a reference to the remote ipcfileinfolist object
-					this._ipcFileInfoList = (IPCFileInfoList)System.Activator.GetObject(typeof(IPCFileInfoList), "ipc://WTRChannel/IPCFileInfoList");
+				// instanciate a reference to the remote ipcfileinfolist object
+				this._ipcFileInfoList = (IPCFileInfoList)System.Activator.GetObject(typeof(IPCFileInfoList), "ipc://WTRChannel/IPCFileInfoList");
 
-					// instanciate a reference to the remote ipcprofile object
-					this._ipcProfile = (IPCProfile)System.Activator.GetObject(typeof(IPCProfile), "ipc://WTRChannel/IPCProfile");
-				}
-				catch { }
+				// instanciate a reference to the remote ipcprofile object
+				this._ipcProfile = (IPCProfile)System.Activator.GetObject(typeof(IPCProfile), "ipc://WTRChannel/IPCProfile");
 
 				// initialize the Profile singleton object
 				Profile.Instance.ExtendedSettings = this._ipcProfile.ExtendedSettings;
