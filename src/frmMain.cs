@@ -49,7 +49,7 @@ namespace WTRProcessor
 				this._processor = new Processor(this._ipcData.SearchOnly, this._ipcData.Demo);
 
 				// register the Before file processed event
-				this._processor.OnBeforeFileProcessed = delegate (object e, EventArgs i)
+				this._processor.OnBeforeFileProcessed = delegate (object sender, EventArgs e)
 				{
 					this._ipcData.FileInfo = FileInfos.Instance.ActiveFileInfo;
 					this._ipcData.Status = FileInfos.Instance.ActiveFileInfo.Status;
@@ -57,14 +57,14 @@ namespace WTRProcessor
 					// Each active file gets its own status handler, so status changes during
 					// processing reach the main application as they happen; these handlers are
 					// cleared after the run.
-					FileInfos.Instance.ActiveFileInfo.OnNewStatus = delegate (object j, EventArgs k)
+					FileInfos.Instance.ActiveFileInfo.OnNewStatus = delegate (object source, EventArgs args)
 					{
 						this._ipcData.Status = FileInfos.Instance.ActiveFileInfo.Status;
 					};
 				};
 
 				// register the After file processed event
-				this._processor.OnAfterFileProcessed = delegate (object e, EventArgs i)
+				this._processor.OnAfterFileProcessed = delegate (object sender, EventArgs e)
 				{
 					try
 					{
